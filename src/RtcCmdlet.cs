@@ -4,7 +4,7 @@ using System.Management.Automation;
 
 namespace DalmeDex.RazorTemplateCommand
 {
-    [Cmdlet(VerbsCommon.Get, "RtcWrap")]
+    [Cmdlet(VerbsCommon.Get, "RtcWrap", DefaultParameterSetName = "value")]
     public class RtcCmdlet : Cmdlet
     {
         [Parameter(ParameterSetName = "value")]
