@@ -12,6 +12,7 @@ namespace DalmeDex.RazorTemplateCommand.Tests
 
         private Collection<PSObject> Run(String script)
         {
+            shell.Commands.Clear();
             shell.AddCommand("Import-Module").AddParameter("Assembly", typeof(JsonCmdlet).Assembly)
                 .AddStatement().AddScript(script);
             return shell.Invoke();
@@ -48,7 +49,6 @@ namespace DalmeDex.RazorTemplateCommand.Tests
             File.WriteAllText(rtcPath, "");
             try
             {
-                shell.Commands.Clear();
                 Assert.Equal($"rtc.exe found in {rtcPath}", Assert.Single(Run("Get-RtcWrap")).BaseObject);
             }
             finally
